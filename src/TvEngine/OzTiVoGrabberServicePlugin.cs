@@ -1,0 +1,284 @@
+using System;
+using System.Web;
+using System.IO;
+using System.Threading;
+using System.Timers;
+using System.ComponentModel;
+using System.IO.Compression;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Windows.Forms;
+using TvControl;
+using TvDatabase;
+using Log = TvLibrary.Log.Log;
+using MediaPortal.Plugins;
+using MediaPortal.Ripper;
+using DirectShowLib.SBE;
+using OzTiVoGrabber;
+
+namespace TvEngine
+{
+    /// <summary>
+    /// Runs the download and import once a day on a background worker when the minute timer reaches
+    /// the configured time of day.
+    /// </summary>
+    public class OzTiVoGrabberServicePlugin : ITvServerPlugin, ITvServerPluginStartedAll
+    {
+        private System.Timers.Timer _timer1 = new System.Timers.Timer();
+        public BackgroundWorker ozTiVoGrabberWorker = new BackgroundWorker();
+
+        private string ozTiVoUserName;
+        private string ozTiVoPassWord;
+
+        private bool forceDownload;
+        private bool buildTVGuide;
+        private bool importTVGuide;
+        private bool removeDownloadedFilesAfterImport;
+        private bool clearChannelEPGData;
+        private bool addMissingChannels;
+        private bool assignExternalIDsToChannel;
+        private bool updateMPExternalChannels;
+        private int assignToCardIndex;
+        private int daystoGrab;
+        private int daystoGrabOnSchedule;
+        private bool assignChannelstoAllCards;
+        private bool assignChannelToCard;
+        private bool useSchedule;
+        private bool useSTBChannelNumbers;
+        private bool iEProxy;
+        private bool plaintextPassword;
+        private string proxyServer;
+        private int proxyPort;
+        private string proxyUserName;
+        private string proxyPassWord;
+        private int videoSource;
+        private int audioSource;
+
+        #region ITvServerPlugin members
+
+        public string Name
+        {
+            get
+            {
+                return "OzTiVoGrabber";
+            }
+        }
+
+        public string Version
+        {
+            get
+            {
+                return "1.2.0.0";
+            }
+        }
+
+        public string Author
+        {
+            get
+            {
+                return "obrovan";
+            }
+        }
+
+        public bool MasterOnly
+        {
+            get
+            {
+                return true; // indicates that this plugin should only run on the master server
+            }
+        }
+
+        public void Start(IController controller)
+        {
+            Log.WriteFile("plugin: OzTiVoGrabber started");
+            // One-minute ticks pair with the hour-and-minute match in the elapsed handler, so each
+            // scheduled minute is hit once.
+            _timer1.Interval = 1000 * 60 * 1; //one minute 
+            _timer1.Enabled = true;
+
+            // The handler is attached after Enabled is set, but the first tick only comes a minute
+            // later, after settings and the worker are ready.
+            _timer1.Elapsed += new ElapsedEventHandler(_timer1_Elapsed);
+            retrieveSettings();
+            initializeIndexWorker();
+        }
+
+        public void Stop()
+        {
+            Log.WriteFile("plugin: OzTiVoGrabber stopped");
+        }
+
+        public SetupTv.SectionSettings Setup
+        {
+            get
+            {
+                return new SetupTv.Sections.OzTiVoGrabberSetup();
+            }
+        }
+        private void initializeIndexWorker()
+        {
+            ozTiVoGrabberWorker.WorkerReportsProgress = true;
+            ozTiVoGrabberWorker.WorkerSupportsCancellation = true;
+            ozTiVoGrabberWorker.DoWork += new DoWorkEventHandler(ozTiVoGrabberWorker_DoWork);
+            ozTiVoGrabberWorker.ProgressChanged += new ProgressChangedEventHandler(ozTiVoGrabberWorker_ProgressChanged);
+            ozTiVoGrabberWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(ozTiVoGrabberWorker_RunWorkerCompleted);
+        }
+
+        private void ozTiVoGrabberWorker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
+        {
+
+        }
+        private void ozTiVoGrabberWorker_ProgressChanged(Object Sender, ProgressChangedEventArgs e)
+        {
+
+        }
+
+        private void _timer1_Elapsed(Object sender, ElapsedEventArgs e)
+        {
+            TvBusinessLayer layer = new TvBusinessLayer();
+            DateTime scheduleTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 6, 30, 0);
+            string MPScheduledTime = layer.GetSetting("ozTiVoGrabberRemoteScheduleTime", scheduleTime.ToString()).Value;
+            // Only Hour and Minute of the parsed value are used; the date part of the stored
+            // setting is ignored.
+            DateTime myDT = (DateTime)TypeDescriptor.GetConverter(new DateTime(1990, 5, 6)).ConvertFrom(MPScheduledTime);
+           
+            DateTime myDtNow = DateTime.Now;
+
+            // useSchedule is read once at Start, so changing it takes effect only after the plugin
+            // restarts.
+            if (myDtNow.Hour == myDT.Hour && myDtNow.Minute == myDT.Minute && useSchedule)
+            {
+                Log.WriteFile(@"plugin: OzTiVoGrabber - it's now time to run download and import.");
+                // IsBusy keeps a long run from being started twice if it spans another tick in the
+                // same minute.
+                if (!ozTiVoGrabberWorker.IsBusy) { ozTiVoGrabberWorker.RunWorkerAsync(); }   
+            }
+        }
+
+        private void EPGScheduleDue()
+        {
+        }
+        #endregion
+
+
+        #region private members
+
+        /// <summary>
+        /// Any failure here leaves the remaining fields at their defaults, with nothing logged.
+        /// </summary>
+        private void retrieveSettings()
+        {
+            try
+            {
+                TvBusinessLayer layer = new TvBusinessLayer();
+                Setting setting;
+
+                setting = layer.GetSetting("ozTiVoGrabber");
+                ozTiVoUserName = layer.GetSetting("OzTiVoUserName", "").Value;
+                ozTiVoPassWord = layer.GetSetting("OzTiVoPassword", "").Value;
+                forceDownload = (layer.GetSetting("ForceDownload", "false").Value == "true");
+                buildTVGuide = (layer.GetSetting("BuildTVGuide", "true").Value == "true");
+                importTVGuide = (layer.GetSetting("ImportTVGuide", "true").Value == "true");
+                removeDownloadedFilesAfterImport = (layer.GetSetting("RemoveDownloadedFilesAfterImport", "false").Value == "true");
+                clearChannelEPGData = (layer.GetSetting("ResetChannelEPGData", "true").Value == "true");
+                addMissingChannels = (layer.GetSetting("addMissingChannels", "true").Value == "true");
+                assignExternalIDsToChannel = (layer.GetSetting("assignExternalIdsToChannel", "true").Value == "true");
+                updateMPExternalChannels = (layer.GetSetting("UpdateExternalMPChannels", "true").Value == "true");
+                assignChannelstoAllCards = (layer.GetSetting("assignChannelstoAllCards", "true").Value == "true");
+                // Convert.ToInt16 throws on values outside short range, which ends the whole
+                // settings read.
+                assignToCardIndex = Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value);
+                daystoGrab = Convert.ToInt16(layer.GetSetting("DaysToGrab", "1").Value);
+                daystoGrabOnSchedule = Convert.ToInt16(layer.GetSetting("DaysToGrabOnSchedule", "1").Value);
+                useSchedule = (layer.GetSetting("UseSchedule", "true").Value == "true");
+                useSTBChannelNumbers = (layer.GetSetting("UseSTBChannelNumbersInMP", "true").Value == "true");
+                iEProxy = (layer.GetSetting("UseIEProxy", "true").Value == "true");
+                plaintextPassword = (layer.GetSetting("UsePlaintextPassword", "true").Value == "true");
+                proxyServer = layer.GetSetting("ProxyServer", "").Value;
+                proxyPort = Convert.ToInt16(layer.GetSetting("ProxyServerPort", "8080").Value);
+                proxyUserName = layer.GetSetting("ProxyUserName", "").Value;
+                proxyPassWord = layer.GetSetting("ProxyPassWord", "").Value;
+                videoSource = Convert.ToInt16(layer.GetSetting("OzTiVoGrabberVideoSource", "1").Value);
+                audioSource = Convert.ToInt16(layer.GetSetting("OzTiVoGrabberAudioSource", "0").Value);
+                
+            }
+            catch
+            {
+                //something nasty happened
+            }
+        }
+
+        private void ozTiVoGrabber_Status(object sender, OzTiVoGrabber.OzTiVoGrabber.StatusEventArgs e)
+        {
+            // Pumps messages on each status event from the grabber.
+            Application.DoEvents();
+        }
+
+        private void ozTiVoGrabberWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            doMPImport();
+        }
+
+        private void doMPImport()
+        {
+            OzTiVoGrabber.OzTiVoGrabber oztivograbber = new OzTiVoGrabber.OzTiVoGrabber();
+
+            oztivograbber.Status += new OzTiVoGrabber.OzTiVoGrabber.StatusEventHandler(ozTiVoGrabber_Status);
+            string FoxtelChannelFileName = Properties.Settings.Default.FoxtelChannelFileName;
+            string BaseUri = Properties.Settings.Default.BaseUri;
+            bool UseIEProxy = Properties.Settings.Default.UseIEProxy;
+            string TVGuideFileName = Properties.Settings.Default.TVGuideFileName;            
+            string LogFileName = Properties.Settings.Default.LogFileName;
+            string mediaPortalDataDirectory = "tvguide.xml";
+            // Built but never passed on; CreateTVGuide receives TVGuideFileName instead.
+            mediaPortalDataDirectory = (Directory.GetCurrentDirectory() + "\\" + mediaPortalDataDirectory);
+            
+            // Download and build must finish before processTVGuide, which reads the guide file
+            // they produce.
+            oztivograbber.CreateTVGuide(FoxtelChannelFileName, BaseUri, ozTiVoUserName, ozTiVoPassWord, UseIEProxy, TVGuideFileName, forceDownload, Convert.ToInt32(daystoGrabOnSchedule), LogFileName, plaintextPassword, proxyServer, proxyUserName, proxyPassWord, Convert.ToInt16(proxyPort));
+            
+            // Days come from daystoGrabOnSchedule, not daystoGrab, because this path only runs
+            // from the schedule.
+            oztivograbber.processTVGuide(clearChannelEPGData, clearChannelEPGData, addMissingChannels, true, importTVGuide, assignChannelstoAllCards, assignChannelToCard, assignToCardIndex, videoSource, audioSource);
+        }
+
+        #endregion
+
+        private void RegisterForEPGSchedule()
+        {
+            // Registration is done from StartedAll so PowerScheduler has had a chance to register
+            // its EPG handler first.
+            if ((TvLibrary.Interfaces.GlobalServiceProvider.Instance.IsRegistered<TvEngine.PowerScheduler.Interfaces.IEpgHandler>()))
+            {
+                TvEngine.PowerScheduler.Interfaces.IEpgHandler epgHandler = TvLibrary.Interfaces.GlobalServiceProvider.Instance.Get<TvEngine.PowerScheduler.Interfaces.IEpgHandler>();
+                if (epgHandler != null)
+                {
+                    epgHandler.EPGScheduleDue += new TvEngine.PowerScheduler.Interfaces.EPGScheduleHandler(EPGScheduleDue);
+                    TvLibrary.Log.Log.Debug("OzTiVoGrabber: registered with PowerScheduler EPG handler");
+                    return;
+                }
+            }
+            TvLibrary.Log.Log.Debug("OzTiVoGrabber: NOT registered with PowerScheduler EPG handler");
+        }
+
+        private void SetStandbyAllowed(bool allowed)
+        {
+            if ((TvLibrary.Interfaces.GlobalServiceProvider.Instance.IsRegistered<TvEngine.PowerScheduler.Interfaces.IEpgHandler>()))
+            {
+                TvLibrary.Log.Log.Debug("plugin:OzTiVoGrabber: Telling PowerScheduler standby is allowed: {0}, timeout is one hour", allowed);
+                // The last argument is a timeout in seconds: 60 * 60 = 3600, one hour.
+                TvLibrary.Interfaces.GlobalServiceProvider.Instance.Get<TvEngine.PowerScheduler.Interfaces.IEpgHandler>().SetStandbyAllowed(this, allowed, 60 * 60);
+            }
+        }
+
+        #region ITvServerPluginStartedAll Members
+
+        public void StartedAll()
+        {
+            RegisterForEPGSchedule();
+        }
+
+        #endregion
+    }
+}
