@@ -25,7 +25,7 @@ namespace OzTiVoGrabber
         {this.components = new System.ComponentModel.Container();
             this.foxtelChannelDataGridView = new System.Windows.Forms.DataGridView();
             this.foxtelChannelDataSetBindingSource = new System.Windows.Forms.BindingSource(this.components);
-            this.foxtelChannelDataSet = new OzTiVoGrabber.FoxtelChannelDataSet();
+            this.foxtelChannelDataSet = new global::OzTiVoGrabber.FoxtelChannelDataSet();
             this.numberDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.descriptionDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.codeDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();

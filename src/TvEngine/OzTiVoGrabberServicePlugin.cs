@@ -12,10 +12,8 @@ using System.Windows.Forms;
 using TvControl;
 using TvDatabase;
 using Log = TvLibrary.Log.Log;
-using MediaPortal.Plugins;
-using MediaPortal.Ripper;
-using DirectShowLib.SBE;
 using OzTiVoGrabber;
+using Properties = OzTiVoGrabber.Properties;
 
 namespace TvEngine
 {
