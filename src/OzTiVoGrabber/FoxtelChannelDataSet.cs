@@ -19,6 +19,17 @@ namespace OzTiVoGrabber
             this.Tables.Add(this.tableFoxtelChannel);
         }
 
+        /// <summary>
+        /// Reads the channel list; the rows read count as unchanged, so only edits made after
+        /// the read are changes.
+        /// </summary>
+        public new XmlReadMode ReadXml(string fileName)
+        {
+            XmlReadMode readMode = base.ReadXml(fileName);
+            this.AcceptChanges();
+            return readMode;
+        }
+
         public FoxtelChannelDataTable FoxtelChannel
         {
             get { return this.tableFoxtelChannel; }

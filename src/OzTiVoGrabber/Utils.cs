@@ -154,6 +154,22 @@ namespace OzTiVoGrabber
             return MyAssembly;
         }
 
+        /// <summary>
+        /// Deletes the EPG files downloaded into the cache folder under the current directory.
+        /// </summary>
+        public static void RemoveDownloadedFiles()
+        {
+            string epgFolder = Environment.CurrentDirectory + "\\cache";
+            if (Directory.Exists(epgFolder))
+            {
+                foreach (string epgFile in Directory.GetFiles(epgFolder))
+                {
+                    WriteLog("Deleting downloaded file " + epgFile);
+                    File.Delete(epgFile);
+                }
+            }
+        }
+
         public static void ReOrderChannels()
         {
         }

@@ -1492,10 +1492,10 @@ namespace SetupTv.Sections
             setting.Value = txtProxyPassWord.Text;
             setting.Persist();
 
-            setting = layer.GetSetting("VideoSource", "1");
+            setting = layer.GetSetting("OzTiVoGrabberVideoSource", "1");
             setting.Value = comboBoxVideoSource.SelectedIndex.ToString();
             setting.Persist();
-            setting = layer.GetSetting("AudioSource", "0");
+            setting = layer.GetSetting("OzTiVoGrabberAudioSource", "0");
             setting.Value = comboBoxAudioSource.SelectedIndex.ToString();
             setting.Persist();
         }
@@ -1738,6 +1738,7 @@ namespace SetupTv.Sections
 
             // A manual run uses numericDaystoGrab, not the scheduled day count. The proxy port
             // text must parse as an Int16.
+            if (checkBoxBuildTVGuide.Checked)
             ozTiVoGrabber.CreateTVGuide(foxtelChannelsLocalFileName, urlBase, txtOzTiVoUserName.Text, txtOzTiVoPassWord.Text
                 , useIEProxy
                  , tvGuideLocalFileName
@@ -1759,6 +1760,11 @@ namespace SetupTv.Sections
                 }
                 catch (Exception exc) 
                     { OzTiVoGrabber.Utils.WriteLog("error clearing Channel and EPG Data - " + exc.Message); }
+            }
+
+            if (checkRemoveDownloadedFilesAfterImport.Checked)
+            {
+                OzTiVoGrabber.Utils.RemoveDownloadedFiles();
             }
 
 
