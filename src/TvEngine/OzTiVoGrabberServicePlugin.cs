@@ -125,7 +125,7 @@ namespace TvEngine
 
         private void ozTiVoGrabberWorker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
-
+            SetStandbyAllowed(true);
         }
         private void ozTiVoGrabberWorker_ProgressChanged(Object Sender, ProgressChangedEventArgs e)
         {
@@ -156,6 +156,7 @@ namespace TvEngine
 
         private void EPGScheduleDue()
         {
+            if (!ozTiVoGrabberWorker.IsBusy) { ozTiVoGrabberWorker.RunWorkerAsync(); }
         }
         #endregion
 
@@ -184,6 +185,7 @@ namespace TvEngine
                 assignExternalIDsToChannel = (layer.GetSetting("assignExternalIdsToChannel", "true").Value == "true");
                 updateMPExternalChannels = (layer.GetSetting("UpdateExternalMPChannels", "true").Value == "true");
                 assignChannelstoAllCards = (layer.GetSetting("assignChannelstoAllCards", "true").Value == "true");
+                assignChannelToCard = (layer.GetSetting("AssignToCard", "true").Value == "true");
                 // Convert.ToInt16 throws on values outside short range, which ends the whole
                 // settings read.
                 assignToCardIndex = Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value);
@@ -215,6 +217,7 @@ namespace TvEngine
 
         private void ozTiVoGrabberWorker_DoWork(object sender, DoWorkEventArgs e)
         {
+            SetStandbyAllowed(false);
             doMPImport();
         }
 
@@ -234,11 +237,29 @@ namespace TvEngine
             
             // Download and build must finish before processTVGuide, which reads the guide file
             // they produce.
+            if (buildTVGuide)
             oztivograbber.CreateTVGuide(FoxtelChannelFileName, BaseUri, ozTiVoUserName, ozTiVoPassWord, UseIEProxy, TVGuideFileName, forceDownload, Convert.ToInt32(daystoGrabOnSchedule), LogFileName, plaintextPassword, proxyServer, proxyUserName, proxyPassWord, Convert.ToInt16(proxyPort));
             
+            // assignToCardIndex is the settings page's index into its list of enabled analog
+            // cards; processTVGuide takes the IdCard of that card.
+            int cardId = -1;
+            int analogCardIndex = 0;
+            foreach (Card card in Card.ListAll())
+            {
+                if (card.Enabled && RemoteControl.Instance.Type(card.IdCard).ToString().ToLower().Contains("analog") && analogCardIndex++ == assignToCardIndex)
+                {
+                    cardId = card.IdCard;
+                }
+            }
+
             // Days come from daystoGrabOnSchedule, not daystoGrab, because this path only runs
             // from the schedule.
-            oztivograbber.processTVGuide(clearChannelEPGData, clearChannelEPGData, addMissingChannels, true, importTVGuide, assignChannelstoAllCards, assignChannelToCard, assignToCardIndex, videoSource, audioSource);
+            oztivograbber.processTVGuide(clearChannelEPGData, clearChannelEPGData, addMissingChannels, true, importTVGuide, assignChannelstoAllCards, assignChannelToCard, cardId, videoSource, audioSource);
+
+            if (removeDownloadedFilesAfterImport)
+            {
+                Utils.RemoveDownloadedFiles();
+            }
         }
 
         #endregion

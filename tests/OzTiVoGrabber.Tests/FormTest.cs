@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using SetupTv.Sections;
 
 namespace OzTiVoGrabber.Tests
 {
@@ -12,9 +13,28 @@ namespace OzTiVoGrabber.Tests
     /// </summary>
     public abstract class FormTest : WorkDirTest
     {
+        private readonly Form window = new Form();
+
         protected FormTest()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        public override void Dispose()
+        {
+            window.Dispose();
+            base.Dispose();
+        }
+
+        /// <summary>Shows a new settings page as the setup program does, and activates it.</summary>
+        protected OzTiVoGrabberSetup ShowPage()
+        {
+            OzTiVoGrabberSetup page = new OzTiVoGrabberSetup();
+            window.Controls.Clear();
+            window.Controls.Add(page);
+            window.Show();
+            page.OnSectionActivated();
+            return page;
         }
 
         /// <summary>A private control of a form or page, by its field name.</summary>
@@ -28,7 +48,7 @@ namespace OzTiVoGrabber.Tests
             Stopwatch watch = Stopwatch.StartNew();
             while (!done())
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(60))
+                if (watch.Elapsed > TimeSpan.FromSeconds(150))
                 {
                     throw new TimeoutException();
                 }

@@ -11,8 +11,6 @@ namespace OzTiVoGrabber.Tests
 {
     public class SettingsPageTests : FormTest
     {
-        private readonly Form window = new Form();
-
         public SettingsPageTests()
         {
             Card.Add("Analog one", "a1", true, CardType.Analog);
@@ -20,23 +18,6 @@ namespace OzTiVoGrabber.Tests
             Card.Add("Digital", "d1", true, CardType.DvbT);
             Card.Add("Analog two", "a3", true, CardType.Analog);
             StoreSetting("ozTiVoGrabberRemoteScheduleTime", "04:30:00");
-        }
-
-        public override void Dispose()
-        {
-            window.Dispose();
-            base.Dispose();
-        }
-
-        /// <summary>Shows a new page as the setup program does, and activates it.</summary>
-        private OzTiVoGrabberSetup ShowPage()
-        {
-            OzTiVoGrabberSetup page = new OzTiVoGrabberSetup();
-            window.Controls.Clear();
-            window.Controls.Add(page);
-            window.Show();
-            page.OnSectionActivated();
-            return page;
         }
 
         private static void Click(OzTiVoGrabberSetup page, string button)
@@ -91,37 +72,29 @@ namespace OzTiVoGrabber.Tests
         public void Go_BuildsAndImportsTheGuide_AndWithBuildUncheckedWritesNone()
         {
             WriteChannelList("1,Ay,A-CH,0,true", "2,Bee,B-CH,1,true");
-            string previousBaseUri = Properties.Settings.Default.BaseUri;
             using (ListingsServer server = new ListingsServer())
             {
                 server.Add("A-CH", 0);
                 server.Add("B-CH", 0);
                 Properties.Settings.Default.BaseUri = server.BaseUri;
-                try
-                {
-                    OzTiVoGrabberSetup page = ShowPage();
-                    TextBox progress = Field<TextBox>(page, "progressText");
-                    Field<CheckBox>(page, "checkRemoveDownloadedFilesAfterImport").Checked = true;
-                    Click(page, "buttonDownload");
-                    PumpUntil(() => progress.Text == "Done.");
+                OzTiVoGrabberSetup page = ShowPage();
+                TextBox progress = Field<TextBox>(page, "progressText");
+                Field<CheckBox>(page, "checkRemoveDownloadedFilesAfterImport").Checked = true;
+                Click(page, "buttonDownload");
+                PumpUntil(() => progress.Text == "Done.");
 
-                    Assert.True(File.Exists(GuidePath));
-                    Channel b = Channel.ListAll().Single(c => c.ExternalId == "B-CH");
-                    Assert.Equal(2, b.ReferringProgram().Count);
-                    Assert.Equal(11, b.ReferringProgram()[0].StartTime.Hour);
-                    Assert.Equal(2, Channel.ListAll().Single(c => c.ExternalId == "A-CH").ReferringProgram().Count);
-                    Assert.Empty(Directory.GetFiles(Path.Combine(WorkDir, "cache")));
+                Assert.True(File.Exists(GuidePath));
+                Channel b = Channel.ListAll().Single(c => c.ExternalId == "B-CH");
+                Assert.Equal(2, b.ReferringProgram().Count);
+                Assert.Equal(11, b.ReferringProgram()[0].StartTime.Hour);
+                Assert.Equal(2, Channel.ListAll().Single(c => c.ExternalId == "A-CH").ReferringProgram().Count);
+                Assert.Empty(Directory.GetFiles(Path.Combine(WorkDir, "cache")));
 
-                    File.Delete(GuidePath);
-                    Field<CheckBox>(page, "checkBoxBuildTVGuide").Checked = false;
-                    Click(page, "buttonDownload");
-                    PumpUntil(() => progress.Text == "Done.");
-                    Assert.False(File.Exists(GuidePath));
-                }
-                finally
-                {
-                    Properties.Settings.Default.BaseUri = previousBaseUri;
-                }
+                File.Delete(GuidePath);
+                Field<CheckBox>(page, "checkBoxBuildTVGuide").Checked = false;
+                Click(page, "buttonDownload");
+                PumpUntil(() => progress.Text == "Done.");
+                Assert.False(File.Exists(GuidePath));
             }
         }
 

@@ -19,6 +19,7 @@ namespace OzTiVoGrabber.Tests
     public abstract class WorkDirTest : IDisposable
     {
         private readonly string previousDirectory = Environment.CurrentDirectory;
+        private readonly string previousBaseUri = Properties.Settings.Default.BaseUri;
         protected readonly string WorkDir = Path.Combine(Path.GetTempPath(), "oztivo-" + Guid.NewGuid().ToString("N"));
 
         protected WorkDirTest()
@@ -31,6 +32,7 @@ namespace OzTiVoGrabber.Tests
         public virtual void Dispose()
         {
             Environment.CurrentDirectory = previousDirectory;
+            Properties.Settings.Default.BaseUri = previousBaseUri;
             Directory.Delete(WorkDir, true);
         }
 

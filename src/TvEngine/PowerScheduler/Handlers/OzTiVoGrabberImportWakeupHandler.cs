@@ -29,7 +29,7 @@ namespace TvEngine.PowerScheduler.Handlers
     [MethodImplAttribute(MethodImplOptions.Synchronized)]
     public DateTime GetNextWakeupTime(DateTime earliestWakeupTime)
     {
-      bool ozTiVoGrabberImportEnabled = (new TvBusinessLayer()).GetSetting("ozTiVoGrabberRemoteSchedulerEnabled", "false").Value == "true";
+      bool ozTiVoGrabberImportEnabled = (new TvBusinessLayer()).GetSetting("UseSchedule", "false").Value == "true";
       // MaxValue tells PowerScheduler this handler needs no wakeup.
       if (!ozTiVoGrabberImportEnabled)
         return DateTime.MaxValue;
