@@ -43,6 +43,12 @@ namespace OzTiVoGrabber.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
+        /// <summary>Clicks a button of a form or page, by its field name.</summary>
+        protected static void Click(object owner, string button)
+        {
+            Field<Button>(owner, button).PerformClick();
+        }
+
         protected static void PumpUntil(Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();

@@ -43,12 +43,11 @@ namespace OzTiVoGrabber.Tests
 
         private readonly Card analog1;
         private readonly Card analog2;
-        private readonly Card digital;
 
         public ServerTests()
         {
             Card.Add("Analog off", "a0", false, CardType.Analog);
-            digital = Card.Add("Digital", "d1", true, CardType.DvbT);
+            Card.Add("Digital", "d1", true, CardType.DvbT);
             analog1 = Card.Add("Analog one", "a1", true, CardType.Analog);
             analog2 = Card.Add("Analog two", "a2", true, CardType.Analog);
             WriteChannelList("101,Ay,A-CH,0,true", "102,Bee,B-CH,0,true", "103,Sea,C-CH,0,false");
@@ -123,7 +122,7 @@ namespace OzTiVoGrabber.Tests
                 Field<CheckBox>(page, "checkBoxAssignToAllCards").Checked = false;
                 Field<ComboBox>(page, "comboAssignToCard").SelectedIndex = 1;
                 Field<CheckBox>(page, "checkRemoveDownloadedFilesAfterImport").Checked = true;
-                Field<Button>(page, "buttonSave").PerformClick();
+                Click(page, "buttonSave");
 
                 EpgHandler epgHandler = new EpgHandler();
                 GlobalServiceProvider.Instance.Add<IEpgHandler>(epgHandler);
@@ -143,7 +142,7 @@ namespace OzTiVoGrabber.Tests
                 // A plug-in started with Build unchecked imports without writing a guide.
                 File.Delete(GuidePath);
                 Field<CheckBox>(page, "checkBoxBuildTVGuide").Checked = false;
-                Field<Button>(page, "buttonSave").PerformClick();
+                Click(page, "buttonSave");
                 epgHandler = new EpgHandler();
                 GlobalServiceProvider.Instance.Add<IEpgHandler>(epgHandler);
                 plugin = new OzTiVoGrabberServicePlugin();

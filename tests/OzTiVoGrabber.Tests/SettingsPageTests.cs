@@ -20,11 +20,6 @@ namespace OzTiVoGrabber.Tests
             StoreSetting("ozTiVoGrabberRemoteScheduleTime", "04:30:00");
         }
 
-        private static void Click(OzTiVoGrabberSetup page, string button)
-        {
-            Field<Button>(page, button).PerformClick();
-        }
-
         [Fact]
         public void Activation_ShowsStoredSettings_AndSaveStoresWhatIsRead()
         {
