@@ -30,6 +30,8 @@ namespace OzTiVoGrabber
                 // ReadXml merges into the designer-created typed table, so the column definitions
                 // already exist before the file is read; a missing or malformed file lands in the
                 // catch and leaves the grid empty.
+                // Mono's grid mishandles rows added after binding while it lets the user add rows.
+                this.foxtelChannelDataGridView.AllowUserToAddRows = false;
                 this.foxtelChannelDataSet.ReadXml(Properties.Settings.Default.FoxtelChannelFileName);
 
                 // If any rows have a NULL time offset then reset to zero
@@ -50,6 +52,8 @@ namespace OzTiVoGrabber
             {
                 MessageBox.Show("Unable to validate " + Properties.Settings.Default.FoxtelChannelFileName + "\n\n" + ex.Message, "OzTiVoGrabber");
             }
+
+            this.foxtelChannelDataGridView.AllowUserToAddRows = true;
         }
 
         /// <summary>

@@ -28,20 +28,32 @@ namespace OzTiVoGrabber.Tests
             return asked;
         }
 
+        /// <summary>The values of the grid's own rows, less the new row.</summary>
+        private static object[][] GridValues(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray()).ToArray();
+        }
+
         [Fact]
-        public void Load_FillsTheGridFromTheChannelList_WithAMissingOffsetAsZero()
+        public void Load_FillsTheGridFromTheChannelList_WithAMissingOffsetAsZero_AndOneEditChangesOneRow()
         {
             WriteChannelList("101,Ay,A-CH,,true", "102,Bee,B-CH,1.5,false");
             using (ChannelConfigForm form = new ChannelConfigForm())
             {
                 form.Show();
-                // The rows that the grid is bound to; Mono's grid, when it lets the user add rows,
-                // draws one bound row fewer.
                 DataGridView grid = Field<DataGridView>(form, "foxtelChannelDataGridView");
-                CurrencyManager rows = (CurrencyManager)form.BindingContext[grid.DataSource, grid.DataMember];
-                object[][] values = rows.List.Cast<DataRowView>().Where(r => !r.IsNew).Select(r => grid.Columns.Cast<DataGridViewColumn>()
-                    .Select(c => r[c.DataPropertyName]).ToArray()).ToArray();
-                Assert.Equal(new[] { new object[] { 101, "Ay", "A-CH", 0.0, true }, new object[] { 102, "Bee", "B-CH", 1.5, false } }, values);
+                Assert.Equal(new[] { new object[] { 101, "Ay", "A-CH", 0.0, true }, new object[] { 102, "Bee", "B-CH", 1.5, false } }, GridValues(grid));
+
+                // Type a new offset for 102, then move to the other row, as a user does
+                grid.CurrentCell = grid.Rows[1].Cells[3];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "1";
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+
+                DataTable table = Field<FoxtelChannelDataSet>(form, "foxtelChannelDataSet").Tables["FoxtelChannel"];
+                Assert.Equal(new[] { new object[] { 101, "Ay", "A-CH", 0.0, true }, new object[] { 102, "Bee", "B-CH", 1.0, false } },
+                    table.Rows.Cast<DataRow>().Select(r => r.ItemArray).ToArray());
                 CloseAnsweringNo(form);
             }
         }
