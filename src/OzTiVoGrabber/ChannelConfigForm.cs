@@ -42,11 +42,11 @@ namespace OzTiVoGrabber
                     // the offset column, so it is normalised to zero here.
                     if (dr.IsTimeOffsetNull())
                     {
-                        // Setting the value marks the row modified, so HasChanges becomes true and
-                        // closing prompts to save even when the user edited nothing.
                         dr.TimeOffset = 0;
                     }
                 }
+                // The zeroed offsets count as read, so closing asks to save only after an edit.
+                dt.AcceptChanges();
             }
             catch (Exception ex)
             {
@@ -67,8 +67,7 @@ namespace OzTiVoGrabber
             // If any rows were changed / added / removed then prompt the user to save them
             if (this.foxtelChannelDataSet.HasChanges())
             {
-                // Only Yes and No are offered, so closing can never be cancelled from here;
-                // choosing No discards the edits.
+                // Only Yes and No are offered; choosing No discards the edits.
                 DialogResult dr = MessageBox.Show("Do you wish to save the changes?", "OzTiVoGrabber", MessageBoxButtons.YesNo);
 
                 if (dr == DialogResult.Yes)
@@ -82,9 +81,9 @@ namespace OzTiVoGrabber
                     }
                     catch (Exception ex)
                     {
-                        // A failed write is reported but the form still closes, so the unsaved
-                        // edits are lost.
+                        // A failed write is reported and the form stays open with the edits.
                         MessageBox.Show("Unable to validate " + Properties.Settings.Default.FoxtelChannelFileName + "\n\n" + ex.Message, "OzTiVoGrabber");
+                        e.Cancel = true;
                     }
                 }
             }

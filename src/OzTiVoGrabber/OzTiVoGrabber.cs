@@ -138,9 +138,7 @@ namespace OzTiVoGrabber
             List<FoxtelChannel> foxtelChannels = new List<FoxtelChannel>();
 
             XmlDocument doc = new XmlDocument();
-            // The path comes from the current directory, not from the foxtelChannelFileName
-            // argument, which is only used in the log message in CreateTVGuide.
-            doc.Load("plugins\\FoxtelChannels.xml");
+            doc.Load(foxtelChannelFileName);
             XmlNodeList NodeList = doc.GetElementsByTagName("FoxtelChannel");
 
             String foxtelChannel;
@@ -262,8 +260,9 @@ namespace OzTiVoGrabber
                         Utils.WriteLog("EPG file (downloaded & decompressed): " + epgZipFileName);
                         epgFilePaths.Add(epgFolder + @"\" + epgFileName);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Utils.WriteLog("failed decompressing file " + epgZipFileName + " - " + ex.Message);
                     }
                 }
                 else if (!forceDownload && epgZipFileExists && epgFileExists)
@@ -573,8 +572,8 @@ namespace OzTiVoGrabber
                     // get the channel from the TV database by name
                     IList<TvDatabase.Channel> channels = layer.GetChannelsByName(ChannelCode.InnerText);
                     TvDatabase.Channel channel = null;
-                    // check if channel exits and only one channel            
-                    if (channels.Count == 1)
+                    // check if channel exits; of several with the same name the first is used
+                    if (channels.Count >= 1)
                     {
                         channel = layer.GetChannelsByName(ChannelCode.InnerText)[0];
                     }
@@ -586,9 +585,16 @@ namespace OzTiVoGrabber
                     TvLibrary.CountryCollection countries = new TvLibrary.CountryCollection();
 
                     TvDatabase.TuningDetail detail = null;
-                    // For an existing channel, a new analog tuning detail is added on every run,
-                    // before any delete option is checked.
+                    // An existing channel keeps the analog tuning detail of an earlier run; one is
+                    // added only when it has none, before any delete option is checked.
                     if (channel != null)
+                    {
+                        foreach (TvDatabase.TuningDetail channelDetail in channel.ReferringTuningDetail())
+                        {
+                            if (channelDetail.ChannelType == 0) detail = channelDetail;
+                        }
+                    }
+                    if (channel != null && detail == null)
                     {
                         TvLibrary.Implementations.AnalogChannel tuning = new TvLibrary.Implementations.AnalogChannel();
                         tuning.IsTv = true;
@@ -714,12 +720,13 @@ namespace OzTiVoGrabber
                     // The guide is read from tvguide.xml in the current directory, not from the
                     // tvGuideFileName given to CreateTVGuide.
                     string xmlFile = "tvguide.xml";
-                    // Import errors are swallowed and not logged.
                     TvEngine.XMLTVImport import = new TvEngine.XMLTVImport(10);
                     import.Import(xmlFile, false, false);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Utils.WriteLog("error importing tvguide.xml - " + ex.Message);
+                    throw;
                 }
             }
         }

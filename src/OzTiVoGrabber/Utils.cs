@@ -50,10 +50,7 @@ namespace OzTiVoGrabber
                 else
                 {
                     Utils.WriteLog("Copying File.");
-                    // This branch writes to a fixed xmltv\TVGuide.xml name, not the configured
-                    // directory and file name used above, so the two paths only agree with the
-                    // default settings.
-                    File.Copy(Properties.Settings.Default.TVGuideFileName, mpDataDirectory + @"\xmltv\TVGuide.xml");
+                    File.Copy(Properties.Settings.Default.TVGuideFileName, mpDataDirectory + @"\" + XMLtvDirectory + @"\" + TVGuideFileName);
                     return true;
                 }                
             }
@@ -64,8 +61,8 @@ namespace OzTiVoGrabber
             }            
         }
         /// <summary>
-        /// Output is redirected but never read and the process is not awaited; a start failure is
-        /// only logged, and "Launched" is logged either way.
+        /// Output is redirected and read without being kept, so the process never blocks on a full
+        /// pipe; it is not awaited, a start failure is only logged, and "Launched" is logged either way.
         /// </summary>
         public static void openApplication(string programToLaunch, string arguments) 
         {
@@ -80,6 +77,8 @@ namespace OzTiVoGrabber
                 p.StartInfo.FileName = programToLaunch;
                 p.StartInfo.Arguments = arguments;
                 p.Start();
+                p.BeginOutputReadLine();
+                p.BeginErrorReadLine();
             }
             catch (Exception ex)
             {
@@ -149,7 +148,9 @@ namespace OzTiVoGrabber
                     break;
                 }
             }
-            // If nothing matched, temp is still empty and LoadFrom throws.
+            // If nothing matched, temp is still empty: this handler cannot resolve the name.
+            if (temp == "")
+                return null;
             MyAssembly = Assembly.LoadFrom(temp);
             return MyAssembly;
         }

@@ -8,8 +8,8 @@ namespace OzTiVoGrabber.Tests
 {
     public class ChannelConfigFormTests : FormTest
     {
-        /// <summary>Closes the form, answering No to any question; tells whether one was asked.</summary>
-        private static bool CloseAnsweringNo(Form form)
+        /// <summary>Closes the form, giving the answer to any question; tells whether one was asked.</summary>
+        private static bool Close(Form form, DialogResult answer)
         {
             bool asked = false;
             Timer timer = new Timer();
@@ -19,7 +19,7 @@ namespace OzTiVoGrabber.Tests
                 foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
                     asked = true;
-                    open.DialogResult = DialogResult.No;
+                    open.DialogResult = answer;
                 }
             };
             timer.Start();
@@ -54,8 +54,17 @@ namespace OzTiVoGrabber.Tests
                 DataTable table = Field<FoxtelChannelDataSet>(form, "foxtelChannelDataSet").Tables["FoxtelChannel"];
                 Assert.Equal(new[] { new object[] { 101, "Ay", "A-CH", 0.0, true }, new object[] { 102, "Bee", "B-CH", 1.0, false } },
                     table.Rows.Cast<DataRow>().Select(r => r.ItemArray).ToArray());
-                CloseAnsweringNo(form);
+
+                // A list that cannot be written keeps the form open with the edit
+                File.Delete(ChannelListPath);
+                Directory.CreateDirectory(ChannelListPath);
+                Assert.True(Close(form, DialogResult.Yes));
+                Assert.True(form.Visible);
+                Directory.Delete(ChannelListPath);
+                Close(form, DialogResult.Yes);
+                Assert.False(form.Visible);
             }
+            Assert.Contains("<TimeOffset>1</TimeOffset>", File.ReadAllText(ChannelListPath));
         }
 
         [Fact]
@@ -66,7 +75,7 @@ namespace OzTiVoGrabber.Tests
             using (ChannelConfigForm form = new ChannelConfigForm())
             {
                 form.Show();
-                Assert.False(CloseAnsweringNo(form));
+                Assert.False(Close(form, DialogResult.No));
             }
             Assert.Equal(before, File.ReadAllBytes(ChannelListPath));
         }

@@ -69,5 +69,31 @@ namespace OzTiVoGrabber.Tests
             Assert.Throws<FileNotFoundException>(() => ZipUtil.CompressFile("missing.bin", "x.gz"));
             Assert.Throws<FileNotFoundException>(() => ZipUtil.DecompressFile("missing.gz", "x.bin"));
         }
+
+        [Fact]
+        public void Utils_CopiesTheGuideToTheSetDirectory_ResolvesNoUnknownAssembly_AndReadsALaunchedProgramsOutput()
+        {
+            File.WriteAllText("tvguide.xml", "<tv/>");
+            Properties.Settings.Default.XMLTVDirectory = "epg";
+            try
+            {
+                Assert.True(Utils.copyTVGuideFileToXMLTVDirectory(WorkDir));
+            }
+            finally
+            {
+                Properties.Settings.Default.XMLTVDirectory = "xmltv";
+            }
+            Assert.Equal("<tv/>", File.ReadAllText(Path.Combine(WorkDir, "epg", "tvguide.xml")));
+
+            Assert.Null(Utils.currentDomain_AssemblyResolve(null, new ResolveEventArgs("Missing.resources, Version=1.0.0.0, Culture=en, PublicKeyToken=null")));
+
+            // More output than a pipe holds
+            Utils.openApplication("sh", "-c \"head -c 200000 /dev/zero; head -c 200000 /dev/zero >&2; touch done\"");
+            for (int wait = 0; wait < 100 && !File.Exists("done"); wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.True(File.Exists("done"));
+        }
     }
 }

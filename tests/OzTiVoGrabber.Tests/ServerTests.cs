@@ -88,12 +88,17 @@ namespace OzTiVoGrabber.Tests
             Assert.Same(existing, Named("A-CH"));
             Assert.Equal("B-CH", b.ExternalId);
             Assert.Equal("Bee", b.DisplayName);
-            Assert.Contains(102, b.ReferringTuningDetail().Select(d => d.ChannelNumber));
+            Assert.Equal(new[] { 102 }, b.ReferringTuningDetail().Select(d => d.ChannelNumber));
             Assert.Equal(new[] { analog1.IdCard, analog2.IdCard }, MappedCards(b));
             Assert.Equal(new[] { analog1.IdCard, analog2.IdCard }, MappedCards(existing));
             Assert.Single(b.ReferringProgram());
             Assert.Single(existing.ReferringProgram());
             Assert.Empty(new TvBusinessLayer().GetChannelsByName("C-CH"));
+
+            // A second run keeps the channels' tuning details, and a missing guide fails the import.
+            File.Delete(GuidePath);
+            Assert.Throws<FileNotFoundException>(() => new OzTiVoGrabber().processTVGuide(false, false, true, true, true, true, false, -1, 0, 0));
+            Assert.Equal(new[] { 102 }, b.ReferringTuningDetail().Select(d => d.ChannelNumber));
 
             // With deleteExistingChannels the channels are replaced; assigned to one card alone,
             // that card keeps the map and the other analog card loses it.
