@@ -61,6 +61,20 @@ namespace OzTiVoGrabber.Tests
             Assert.False(Field<CheckBox>(page, "checkForceDownload").Checked);
             Assert.Equal(1, Field<ComboBox>(page, "comboAssignToCard").SelectedIndex);
             Assert.Equal(new TimeSpan(4, 30, 0), Field<DateTimePicker>(page, "dateTimeToGrabAt").Value.TimeOfDay);
+
+            // A stored card index past the cards found leaves the first card chosen and the rest loaded
+            StoreSetting("assignToCardIndex", "2");
+            page = ShowPage();
+            Assert.Equal(0, Field<ComboBox>(page, "comboAssignToCard").SelectedIndex);
+            Assert.Equal(7, Field<ComboBox>(page, "comboBoxVideoSource").SelectedIndex);
+        }
+
+        /// <summary>Clicks Go and waits for the run to end; gives the progress text.</summary>
+        private static string Go(OzTiVoGrabberSetup page)
+        {
+            Click(page, "buttonDownload");
+            PumpUntil(() => Field<Button>(page, "buttonDownload").Enabled);
+            return Field<TextBox>(page, "progressText").Text;
         }
 
         [Fact]
@@ -73,10 +87,17 @@ namespace OzTiVoGrabber.Tests
                 server.Add("B-CH", 0);
                 Properties.Settings.Default.BaseUri = server.BaseUri;
                 OzTiVoGrabberSetup page = ShowPage();
-                TextBox progress = Field<TextBox>(page, "progressText");
                 Field<CheckBox>(page, "checkRemoveDownloadedFilesAfterImport").Checked = true;
-                Click(page, "buttonDownload");
-                PumpUntil(() => progress.Text == "Done.");
+                // The run touches the page's controls on the page's thread alone
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try
+                {
+                    Assert.Equal("Done.", Go(page));
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
 
                 Assert.True(File.Exists(GuidePath));
                 Channel b = Channel.ListAll().Single(c => c.ExternalId == "B-CH");
@@ -87,9 +108,19 @@ namespace OzTiVoGrabber.Tests
 
                 File.Delete(GuidePath);
                 Field<CheckBox>(page, "checkBoxBuildTVGuide").Checked = false;
-                Click(page, "buttonDownload");
-                PumpUntil(() => progress.Text == "Done.");
+                Assert.Equal("Done.", Go(page));
                 Assert.False(File.Exists(GuidePath));
+
+                // With no analog card to choose the run imports all the same
+                TvBusinessLayer.Clear();
+                StoreSetting("ozTiVoGrabberRemoteScheduleTime", "04:30:00");
+                page = ShowPage();
+                Assert.Equal("Done.", Go(page));
+                Assert.Equal(2, Channel.ListAll().Single(c => c.ExternalId == "A-CH").ReferringProgram().Count);
+
+                // A run that fails says so
+                File.Delete(ChannelListPath);
+                Assert.StartsWith("Error: ", Go(page));
             }
         }
 

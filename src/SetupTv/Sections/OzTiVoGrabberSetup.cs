@@ -1208,12 +1208,20 @@ namespace SetupTv.Sections
 
         /// <summary>
         /// Runs after DoWork returns and resets the Go button that buttonDownload_Click disabled.
-        /// The bar is set to 100 no matter what the last reported value was.
+        /// A run that threw shows its error; else the bar is set to 100 no matter what the last
+        /// reported value was.
         /// </summary>
         void ozTiVoGrabberWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            progressText.Text = "Done.";
-            progressBar1.Value = 100;
+            if (e.Error != null)
+            {
+                progressText.Text = "Error: " + e.Error.Message;
+            }
+            else
+            {
+                progressText.Text = "Done.";
+                progressBar1.Value = 100;
+            }
             buttonDownload.Enabled = true;
         }
 
@@ -1236,8 +1244,16 @@ namespace SetupTv.Sections
         /// </summary>
         void ozTiVoGrabberWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            progressBar1.Value = 0;
+            OnPageThread(() => progressBar1.Value = 0);
             doMPImport();
+        }
+
+        /// <summary>
+        /// The worker thread reads and sets the page's controls through this, on the page's own thread.
+        /// </summary>
+        private T OnPageThread<T>(Func<T> call)
+        {
+            return (T)Invoke(call);
         }
 
         #endregion
@@ -1291,7 +1307,7 @@ namespace SetupTv.Sections
                         // Only a stored index above 0 is applied. The default -1 and a stored 0
                         // both leave the combo on the first card, which binding to the DataSource
                         // already selected.
-                        if (Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value) > 0 && comboAssignToCard.Items.Count > 0)
+                        if (Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value) > 0 && Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value) < comboAssignToCard.Items.Count)
                         {
                             comboAssignToCard.SelectedIndex = Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value);
                         }
@@ -1320,6 +1336,7 @@ namespace SetupTv.Sections
                 }
                 catch (Exception ex1)
                 {
+                    OzTiVoGrabber.Utils.WriteLog("Exception occured. " + ex1.Message);
                 }
 
 
@@ -1722,38 +1739,38 @@ namespace SetupTv.Sections
 
             string MPFilename = "tvguide.xml";
 
-            bool clearChannelandEPGData = checkBoxClearChannelEPGData.Checked;
+            bool clearChannelandEPGData = OnPageThread(() => checkBoxClearChannelEPGData.Checked);
             // Both clear flags come from the same checkbox, so they are always equal.
-            bool clearEPGData = checkBoxClearChannelEPGData.Checked;
-            bool addMissingChannels = checkBoxAddMissingChannels.Checked;
-            bool assignExtIdsToChannel = checkBoxAssignExternalIDsToChannel.Checked;
-            bool importTVGuide = checkBoxImportTVGuide.Checked;
-            bool assignToAllCards = checkBoxAssignToAllCards.Checked;
-            bool assignToCard = checkBoxAssignToCard.Checked;
-            int videoSourceIndex = Convert.ToInt32(comboBoxVideoSource.SelectedIndex);
-            int audioSourceIndex = Convert.ToInt32(comboBoxAudioSource.SelectedIndex);
+            bool clearEPGData = OnPageThread(() => checkBoxClearChannelEPGData.Checked);
+            bool addMissingChannels = OnPageThread(() => checkBoxAddMissingChannels.Checked);
+            bool assignExtIdsToChannel = OnPageThread(() => checkBoxAssignExternalIDsToChannel.Checked);
+            bool importTVGuide = OnPageThread(() => checkBoxImportTVGuide.Checked);
+            bool assignToAllCards = OnPageThread(() => checkBoxAssignToAllCards.Checked);
+            bool assignToCard = OnPageThread(() => checkBoxAssignToCard.Checked);
+            int videoSourceIndex = Convert.ToInt32(OnPageThread(() => comboBoxVideoSource.SelectedIndex));
+            int audioSourceIndex = Convert.ToInt32(OnPageThread(() => comboBoxAudioSource.SelectedIndex));
 
             MPFilename = System.IO.Directory.GetCurrentDirectory() + "\\" + MPFilename;
 
 
             // A manual run uses numericDaystoGrab, not the scheduled day count. The proxy port
             // text must parse as an Int16.
-            if (checkBoxBuildTVGuide.Checked)
-            ozTiVoGrabber.CreateTVGuide(foxtelChannelsLocalFileName, urlBase, txtOzTiVoUserName.Text, txtOzTiVoPassWord.Text
+            if (OnPageThread(() => checkBoxBuildTVGuide.Checked))
+            ozTiVoGrabber.CreateTVGuide(foxtelChannelsLocalFileName, urlBase, OnPageThread(() => txtOzTiVoUserName.Text), OnPageThread(() => txtOzTiVoPassWord.Text)
                 , useIEProxy
                  , tvGuideLocalFileName
-                 , checkForceDownload.Checked
-                 , Convert.ToInt32(numericDaystoGrab.Value)
+                 , OnPageThread(() => checkForceDownload.Checked)
+                 , Convert.ToInt32(OnPageThread(() => numericDaystoGrab.Value))
                  , logFileName
-                 , checkPlaintextPassword.Checked
-                 , txtProxyServer.Text, txtProxyUserName.Text, txtProxyPassWord.Text, Convert.ToInt16(txtProxyPort.Text));
+                 , OnPageThread(() => checkPlaintextPassword.Checked)
+                 , OnPageThread(() => txtProxyServer.Text), OnPageThread(() => txtProxyUserName.Text), OnPageThread(() => txtProxyPassWord.Text), Convert.ToInt16(OnPageThread(() => txtProxyPort.Text)));
 
             // Runs only after CreateTVGuide returns, so the import works on the files that call
             // produced.
-            ozTiVoGrabber.processTVGuide(clearChannelandEPGData, clearEPGData, addMissingChannels, assignExtIdsToChannel, importTVGuide,assignToAllCards ,assignToCard, (int)comboAssignToCard.SelectedValue,videoSourceIndex, audioSourceIndex);
+            ozTiVoGrabber.processTVGuide(clearChannelandEPGData, clearEPGData, addMissingChannels, assignExtIdsToChannel, importTVGuide,assignToAllCards ,assignToCard, OnPageThread(() => (int?)comboAssignToCard.SelectedValue ?? -1),videoSourceIndex, audioSourceIndex);
 
             //reset the channel EPG data?
-            if (checkBoxClearChannelEPGData.Checked)
+            if (OnPageThread(() => checkBoxClearChannelEPGData.Checked))
             {
                 try
                 {
@@ -1762,7 +1779,7 @@ namespace SetupTv.Sections
                     { OzTiVoGrabber.Utils.WriteLog("error clearing Channel and EPG Data - " + exc.Message); }
             }
 
-            if (checkRemoveDownloadedFilesAfterImport.Checked)
+            if (OnPageThread(() => checkRemoveDownloadedFilesAfterImport.Checked))
             {
                 OzTiVoGrabber.Utils.RemoveDownloadedFiles();
             }
