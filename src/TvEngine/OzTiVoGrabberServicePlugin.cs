@@ -105,6 +105,11 @@ namespace TvEngine
         public void Stop()
         {
             Log.WriteFile("plugin: OzTiVoGrabber stopped");
+            // Start enables the timer and attaches its handler again, and StartedAll registers again.
+            _timer1.Enabled = false;
+            _timer1.Elapsed -= new ElapsedEventHandler(_timer1_Elapsed);
+            if ((TvLibrary.Interfaces.GlobalServiceProvider.Instance.IsRegistered<TvEngine.PowerScheduler.Interfaces.IEpgHandler>()))
+                TvLibrary.Interfaces.GlobalServiceProvider.Instance.Get<TvEngine.PowerScheduler.Interfaces.IEpgHandler>().EPGScheduleDue -= new TvEngine.PowerScheduler.Interfaces.EPGScheduleHandler(EPGScheduleDue);
         }
 
         public SetupTv.SectionSettings Setup
@@ -125,6 +130,8 @@ namespace TvEngine
 
         private void ozTiVoGrabberWorker_RunWorkerCompleted(Object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                Log.WriteFile("plugin: OzTiVoGrabber - download and import failed: {0}", e.Error.Message);
             SetStandbyAllowed(true);
         }
         private void ozTiVoGrabberWorker_ProgressChanged(Object Sender, ProgressChangedEventArgs e)
@@ -164,7 +171,7 @@ namespace TvEngine
         #region private members
 
         /// <summary>
-        /// Any failure here leaves the remaining fields at their defaults, with nothing logged.
+        /// Any failure here leaves the remaining fields at their defaults, and is logged.
         /// </summary>
         private void retrieveSettings()
         {
@@ -187,7 +194,7 @@ namespace TvEngine
                 assignChannelstoAllCards = (layer.GetSetting("assignChannelstoAllCards", "true").Value == "true");
                 assignChannelToCard = (layer.GetSetting("AssignToCard", "true").Value == "true");
                 // Convert.ToInt16 throws on values outside short range, which ends the whole
-                // settings read.
+                // settings read; the proxy port takes any int.
                 assignToCardIndex = Convert.ToInt16(layer.GetSetting("assignToCardIndex", "-1").Value);
                 daystoGrab = Convert.ToInt16(layer.GetSetting("DaysToGrab", "1").Value);
                 daystoGrabOnSchedule = Convert.ToInt16(layer.GetSetting("DaysToGrabOnSchedule", "1").Value);
@@ -196,16 +203,17 @@ namespace TvEngine
                 iEProxy = (layer.GetSetting("UseIEProxy", "true").Value == "true");
                 plaintextPassword = (layer.GetSetting("UsePlaintextPassword", "true").Value == "true");
                 proxyServer = layer.GetSetting("ProxyServer", "").Value;
-                proxyPort = Convert.ToInt16(layer.GetSetting("ProxyServerPort", "8080").Value);
+                proxyPort = Convert.ToInt32(layer.GetSetting("ProxyServerPort", "8080").Value);
                 proxyUserName = layer.GetSetting("ProxyUserName", "").Value;
                 proxyPassWord = layer.GetSetting("ProxyPassWord", "").Value;
                 videoSource = Convert.ToInt16(layer.GetSetting("OzTiVoGrabberVideoSource", "1").Value);
                 audioSource = Convert.ToInt16(layer.GetSetting("OzTiVoGrabberAudioSource", "0").Value);
                 
             }
-            catch
+            catch (Exception ex)
             {
                 //something nasty happened
+                Log.WriteFile("plugin: OzTiVoGrabber - error reading settings: {0}", ex.Message);
             }
         }
 
@@ -228,7 +236,7 @@ namespace TvEngine
             oztivograbber.Status += new OzTiVoGrabber.OzTiVoGrabber.StatusEventHandler(ozTiVoGrabber_Status);
             string FoxtelChannelFileName = Properties.Settings.Default.FoxtelChannelFileName;
             string BaseUri = Properties.Settings.Default.BaseUri;
-            bool UseIEProxy = Properties.Settings.Default.UseIEProxy;
+            bool UseIEProxy = iEProxy;
             string TVGuideFileName = Properties.Settings.Default.TVGuideFileName;            
             string LogFileName = Properties.Settings.Default.LogFileName;
             string mediaPortalDataDirectory = "tvguide.xml";
@@ -238,7 +246,7 @@ namespace TvEngine
             // Download and build must finish before processTVGuide, which reads the guide file
             // they produce.
             if (buildTVGuide)
-            oztivograbber.CreateTVGuide(FoxtelChannelFileName, BaseUri, ozTiVoUserName, ozTiVoPassWord, UseIEProxy, TVGuideFileName, forceDownload, Convert.ToInt32(daystoGrabOnSchedule), LogFileName, plaintextPassword, proxyServer, proxyUserName, proxyPassWord, Convert.ToInt16(proxyPort));
+            oztivograbber.CreateTVGuide(FoxtelChannelFileName, BaseUri, ozTiVoUserName, ozTiVoPassWord, UseIEProxy, TVGuideFileName, forceDownload, Convert.ToInt32(daystoGrabOnSchedule), LogFileName, plaintextPassword, proxyServer, proxyUserName, proxyPassWord, Convert.ToInt32(proxyPort));
             
             // assignToCardIndex is the settings page's index into its list of enabled analog
             // cards; processTVGuide takes the IdCard of that card.

@@ -128,6 +128,8 @@ namespace OzTiVoGrabber.Tests
                 Field<ComboBox>(page, "comboAssignToCard").SelectedIndex = 1;
                 Field<CheckBox>(page, "checkRemoveDownloadedFilesAfterImport").Checked = true;
                 Click(page, "buttonSave");
+                StoreSetting("ProxyServerPort", "40000");
+                StoreSetting("OzTiVoGrabberVideoSource", "4");
 
                 EpgHandler epgHandler = new EpgHandler();
                 GlobalServiceProvider.Instance.Add<IEpgHandler>(epgHandler);
@@ -140,6 +142,7 @@ namespace OzTiVoGrabber.Tests
                 PumpUntil(() => epgHandler.StandbyAllowed.Count == 2);
                 Assert.Equal(new[] { false, true }, epgHandler.StandbyAllowed);
                 Assert.True(File.Exists(GuidePath));
+                Assert.Equal(4, Field<int>(plugin, "videoSource"));
                 Assert.Equal(2, Named("A-CH").ReferringProgram().Count);
                 Assert.Equal(new[] { analog2.IdCard }, MappedCards(Named("B-CH")));
                 Assert.Empty(Directory.GetFiles(Path.Combine(WorkDir, "cache")));
@@ -156,6 +159,24 @@ namespace OzTiVoGrabber.Tests
                 epgHandler.RaiseEPGScheduleDue();
                 PumpUntil(() => epgHandler.StandbyAllowed.Count == 2);
                 Assert.False(File.Exists(GuidePath));
+
+                // A failed run is logged, and a stopped plug-in no longer answers the EPG schedule
+                File.Delete(ChannelListPath);
+                StringWriter output = new StringWriter();
+                TextWriter stdout = Console.Out;
+                Console.SetOut(TextWriter.Synchronized(output));
+                try
+                {
+                    epgHandler.RaiseEPGScheduleDue();
+                    PumpUntil(() => epgHandler.StandbyAllowed.Count == 4);
+                }
+                finally
+                {
+                    Console.SetOut(stdout);
+                }
+                Assert.Contains("download and import failed", output.ToString());
+                plugin.Stop();
+                Assert.False(epgHandler.Registered);
             }
         }
 
@@ -176,8 +197,13 @@ namespace OzTiVoGrabber.Tests
                 EpgHandler epgHandler = new EpgHandler();
                 GlobalServiceProvider.Instance.Add<IEpgHandler>(epgHandler);
                 new OzTiVoGrabberServicePlugin().Start(null);
+                // A plug-in stopped again does not run
+                OzTiVoGrabberServicePlugin stopped = new OzTiVoGrabberServicePlugin();
+                stopped.Start(null);
+                stopped.Stop();
 
-                PumpUntil(() => epgHandler.StandbyAllowed.Count == 2);
+                PumpUntil(() => epgHandler.StandbyAllowed.Contains(true));
+                Assert.Equal(new[] { false, true }, epgHandler.StandbyAllowed);
                 Assert.True(File.Exists(GuidePath));
                 Assert.Equal(2, Named("A-CH").ReferringProgram().Count);
             }
@@ -196,6 +222,9 @@ namespace OzTiVoGrabber.Tests
             StoreSetting("UseSchedule", "true");
             Assert.Equal(now.Date.AddDays(1).Add(past).AddMinutes(-1), handler.GetNextWakeupTime(now));
             StoreSetting("ozTiVoGrabberRemoteScheduleTime", new DateTime(2000, 1, 1).Add(ahead).ToString("HH:mm:ss", CultureInfo.InvariantCulture));
+            Assert.Equal(now.Date.Add(ahead).AddMinutes(-1), handler.GetNextWakeupTime(now));
+            // A time stored with an earlier day's date
+            StoreSetting("ozTiVoGrabberRemoteScheduleTime", new DateTime(2000, 1, 1).Add(ahead).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             Assert.Equal(now.Date.Add(ahead).AddMinutes(-1), handler.GetNextWakeupTime(now));
         }
     }

@@ -88,6 +88,7 @@ namespace OzTiVoGrabber.Tests
                 Properties.Settings.Default.BaseUri = server.BaseUri;
                 OzTiVoGrabberSetup page = ShowPage();
                 Field<CheckBox>(page, "checkRemoveDownloadedFilesAfterImport").Checked = true;
+                Field<TextBox>(page, "txtProxyPort").Text = "40000";
                 // The run touches the page's controls on the page's thread alone
                 Control.CheckForIllegalCrossThreadCalls = true;
                 try

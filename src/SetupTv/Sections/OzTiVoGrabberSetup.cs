@@ -1715,9 +1715,9 @@ namespace SetupTv.Sections
         }
 
         /// <summary>
-        /// Downloads the listings and then imports them. File names, the base URL and the IE proxy
-        /// flag come from the grabber's application settings. Every other option is read from the
-        /// controls at the time of the run, not from the saved database values.
+        /// Downloads the listings and then imports them. File names and the base URL come from the
+        /// grabber's application settings. Every other option is read from the controls at the
+        /// time of the run, not from the saved database values.
         /// </summary>
         private void doMPImport()
         {
@@ -1731,7 +1731,7 @@ namespace SetupTv.Sections
             string foxtelChannelsLocalFileName = OzTiVoGrabber.Properties.Settings.Default.FoxtelChannelFileName;
 
             string urlBase = OzTiVoGrabber.Properties.Settings.Default.BaseUri;
-            bool useIEProxy = OzTiVoGrabber.Properties.Settings.Default.UseIEProxy;
+            bool useIEProxy = OnPageThread(() => checkIEProxy.Checked);
             string tvGuideLocalFileName = OzTiVoGrabber.Properties.Settings.Default.TVGuideFileName;
             string logFileName = OzTiVoGrabber.Properties.Settings.Default.LogFileName;
 
@@ -1754,7 +1754,7 @@ namespace SetupTv.Sections
 
 
             // A manual run uses numericDaystoGrab, not the scheduled day count. The proxy port
-            // text must parse as an Int16.
+            // text must parse as an Int32.
             if (OnPageThread(() => checkBoxBuildTVGuide.Checked))
             ozTiVoGrabber.CreateTVGuide(foxtelChannelsLocalFileName, urlBase, OnPageThread(() => txtOzTiVoUserName.Text), OnPageThread(() => txtOzTiVoPassWord.Text)
                 , useIEProxy
@@ -1763,7 +1763,7 @@ namespace SetupTv.Sections
                  , Convert.ToInt32(OnPageThread(() => numericDaystoGrab.Value))
                  , logFileName
                  , OnPageThread(() => checkPlaintextPassword.Checked)
-                 , OnPageThread(() => txtProxyServer.Text), OnPageThread(() => txtProxyUserName.Text), OnPageThread(() => txtProxyPassWord.Text), Convert.ToInt16(OnPageThread(() => txtProxyPort.Text)));
+                 , OnPageThread(() => txtProxyServer.Text), OnPageThread(() => txtProxyUserName.Text), OnPageThread(() => txtProxyPassWord.Text), Convert.ToInt32(OnPageThread(() => txtProxyPort.Text)));
 
             // Runs only after CreateTVGuide returns, so the import works on the files that call
             // produced.

@@ -38,11 +38,12 @@ namespace TvEngine.PowerScheduler.Handlers
       DateTime defaultScheduleTime = new DateTime(now.Year, now.Month, now.Day,0,0,0);
       string ozTiVoGrabberScheduleTime = (new TvBusinessLayer()).GetSetting("ozTiVoGrabberRemoteScheduleTime", defaultScheduleTime.ToString()).Value;
 
-      // Only the time of day matters in practice; the stored setting string is parsed with the
-      // current culture.
+      // Only the time of day is used, on today's date; the stored setting string is parsed with
+      // the current culture.
       DateTime nextOzTiVoGrabberScheduleTime = (DateTime)TypeDescriptor.GetConverter(new DateTime(now.Year, now.Month, now.Day)).ConvertFrom(ozTiVoGrabberScheduleTime);
       if (nextOzTiVoGrabberScheduleTime == DateTime.MinValue)
         nextOzTiVoGrabberScheduleTime = defaultScheduleTime;
+      nextOzTiVoGrabberScheduleTime = now.Date.Add(nextOzTiVoGrabberScheduleTime.TimeOfDay);
 
       //if the schedule time is in the past
       if (now > nextOzTiVoGrabberScheduleTime)
