@@ -1770,7 +1770,7 @@ namespace SetupTv.Sections
             ozTiVoGrabber.processTVGuide(clearChannelandEPGData, clearEPGData, addMissingChannels, assignExtIdsToChannel, importTVGuide,assignToAllCards ,assignToCard, OnPageThread(() => (int?)comboAssignToCard.SelectedValue ?? -1),videoSourceIndex, audioSourceIndex);
 
             //reset the channel EPG data?
-            if (OnPageThread(() => checkBoxClearChannelEPGData.Checked))
+            if (clearChannelandEPGData)
             {
                 try
                 {
