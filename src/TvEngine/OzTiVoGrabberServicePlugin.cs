@@ -23,7 +23,7 @@ namespace TvEngine
     /// </summary>
     public class OzTiVoGrabberServicePlugin : ITvServerPlugin, ITvServerPluginStartedAll
     {
-        private System.Timers.Timer _timer1 = new System.Timers.Timer();
+        private System.Timers.Timer _minuteTimer = new System.Timers.Timer();
         public BackgroundWorker ozTiVoGrabberWorker = new BackgroundWorker();
 
         private string ozTiVoUserName;
@@ -92,22 +92,22 @@ namespace TvEngine
             Log.WriteFile("plugin: OzTiVoGrabber started");
             // One-minute ticks pair with the hour-and-minute match in the elapsed handler, so each
             // scheduled minute is hit once.
-            _timer1.Interval = 1000 * 60 * 1; //one minute 
-            _timer1.Enabled = true;
+            _minuteTimer.Interval = 1000 * 60 * 1; //one minute 
+            _minuteTimer.Enabled = true;
 
             // The handler is attached after Enabled is set, but the first tick only comes a minute
             // later, after settings and the worker are ready.
-            _timer1.Elapsed += new ElapsedEventHandler(_timer1_Elapsed);
+            _minuteTimer.Elapsed += new ElapsedEventHandler(_minuteTimer_Elapsed);
             retrieveSettings();
-            initializeIndexWorker();
+            initializeOzTiVoGrabberWorker();
         }
 
         public void Stop()
         {
             Log.WriteFile("plugin: OzTiVoGrabber stopped");
             // Start enables the timer and attaches its handler again, and StartedAll registers again.
-            _timer1.Enabled = false;
-            _timer1.Elapsed -= new ElapsedEventHandler(_timer1_Elapsed);
+            _minuteTimer.Enabled = false;
+            _minuteTimer.Elapsed -= new ElapsedEventHandler(_minuteTimer_Elapsed);
             if ((TvLibrary.Interfaces.GlobalServiceProvider.Instance.IsRegistered<TvEngine.PowerScheduler.Interfaces.IEpgHandler>()))
                 TvLibrary.Interfaces.GlobalServiceProvider.Instance.Get<TvEngine.PowerScheduler.Interfaces.IEpgHandler>().EPGScheduleDue -= new TvEngine.PowerScheduler.Interfaces.EPGScheduleHandler(EPGScheduleDue);
         }
@@ -119,7 +119,7 @@ namespace TvEngine
                 return new SetupTv.Sections.OzTiVoGrabberSetup();
             }
         }
-        private void initializeIndexWorker()
+        private void initializeOzTiVoGrabberWorker()
         {
             ozTiVoGrabberWorker.WorkerReportsProgress = true;
             ozTiVoGrabberWorker.WorkerSupportsCancellation = true;
@@ -139,7 +139,7 @@ namespace TvEngine
 
         }
 
-        private void _timer1_Elapsed(Object sender, ElapsedEventArgs e)
+        private void _minuteTimer_Elapsed(Object sender, ElapsedEventArgs e)
         {
             TvBusinessLayer layer = new TvBusinessLayer();
             DateTime scheduleTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 6, 30, 0);

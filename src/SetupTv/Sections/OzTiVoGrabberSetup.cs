@@ -107,7 +107,7 @@ namespace SetupTv.Sections
         private bool formLoaded;
         #endregion
         /// <summary>
-        /// The handlers are attached in initializeIndexWorker during the first activation. Before
+        /// The handlers are attached in initializeOzTiVoGrabberWorker during the first activation. Before
         /// that, starting the worker would run with no DoWork handler.
         /// </summary>
         public BackgroundWorker ozTiVoGrabberWorker = new BackgroundWorker();
@@ -1195,7 +1195,7 @@ namespace SetupTv.Sections
         /// Call this only once. Each call adds another set of handlers, so every progress and
         /// completion event would then run that many times.
         /// </summary>
-        private void initializeIndexWorker()
+        private void initializeOzTiVoGrabberWorker()
         {
 
             ozTiVoGrabberWorker.WorkerReportsProgress = true;
@@ -1283,7 +1283,7 @@ namespace SetupTv.Sections
                 PopulateCaptureCards();
                 // Attaches the worker handlers. It runs inside the formLoaded guard so the
                 // handlers are not added twice.
-                initializeIndexWorker();
+                initializeOzTiVoGrabberWorker();
 
 
                 // One failed conversion or assignment ends this block. The controls after it keep
