@@ -142,16 +142,16 @@ namespace OzTiVoGrabber
             XmlNodeList NodeList = doc.GetElementsByTagName("FoxtelChannel");
 
             String foxtelChannel;
-            foreach (XmlNode FoxtelChannels in NodeList)
+            foreach (XmlNode FoxtelChannelNode in NodeList)
             {
                 // Child elements are read by position, not by name. The order must be number,
                 // title, name, offset, then the use flag, and any extra node such as an XML
                 // comment shifts every index.
-                XmlNode name = FoxtelChannels.ChildNodes[0];
-                XmlNode title = FoxtelChannels.ChildNodes[1];
-                XmlNode channelname = FoxtelChannels.ChildNodes[2];
-                XmlNode offset = FoxtelChannels.ChildNodes[3];
-                XmlNode uselist = FoxtelChannels.ChildNodes[4];
+                XmlNode number = FoxtelChannelNode.ChildNodes[0];
+                XmlNode title = FoxtelChannelNode.ChildNodes[1];
+                XmlNode channelname = FoxtelChannelNode.ChildNodes[2];
+                XmlNode offset = FoxtelChannelNode.ChildNodes[3];
+                XmlNode uselist = FoxtelChannelNode.ChildNodes[4];
 
                 // Convert.ToBoolean accepts only "True" or "False" (case-insensitive, surrounding
                 // spaces allowed); any other text throws, and CreateTVGuide then reports it as a
@@ -161,7 +161,7 @@ namespace OzTiVoGrabber
                     // The fields are joined back into the comma-separated text format so one
                     // parser validates both sources. A comma inside any element therefore makes
                     // the channel invalid.
-                    foxtelChannel = name.InnerText + ",";
+                    foxtelChannel = number.InnerText + ",";
                     foxtelChannel = foxtelChannel + title.InnerText + ",";
                     foxtelChannel = foxtelChannel + channelname.InnerText + ",";
                     foxtelChannel = foxtelChannel + offset.InnerText;
@@ -300,18 +300,18 @@ namespace OzTiVoGrabber
                 }
                 // GetProxy returns the request URI itself when no proxy applies, so the Contains
                 // check below is true only when a real proxy is configured.
-                Uri temp = getRequest.Proxy.GetProxy(new Uri(uri));
+                Uri proxyUri = getRequest.Proxy.GetProxy(new Uri(uri));
 
                 // With usePlaintextPassword off, the system proxy is used with the Windows logon
                 // credentials.
-                if (!temp.AbsoluteUri.Contains(uri) && !usePlaintextPassword)
+                if (!proxyUri.AbsoluteUri.Contains(uri) && !usePlaintextPassword)
                 {
-                    getRequest.Proxy = new WebProxy(temp);
+                    getRequest.Proxy = new WebProxy(proxyUri);
                     getRequest.Proxy.Credentials = CredentialCache.DefaultCredentials;
                 }
-                else if (!temp.AbsoluteUri.Contains(uri) && usePlaintextPassword)
+                else if (!proxyUri.AbsoluteUri.Contains(uri) && usePlaintextPassword)
                 {
-                    getRequest.Proxy = new WebProxy(temp);
+                    getRequest.Proxy = new WebProxy(proxyUri);
                     if (proxyUserName.Contains(@"\"))
                     {
                         string[] tmpusername = proxyUserName.Split('\\');
@@ -551,21 +551,21 @@ namespace OzTiVoGrabber
 
             TvDatabase.TvBusinessLayer layer = new TvDatabase.TvBusinessLayer();
 
-            foreach (XmlNode FoxtelChannels in NodeList)
+            foreach (XmlNode FoxtelChannelNode in NodeList)
             {
                 channelsActioned++;
                 // This counts every listed channel, including disabled ones, so progress reaches
                 // 100 on the last node whether or not it is enabled.
-                int progresspercentent = (int)((float)channelsActioned / (float)NodeList.Count * 100);
+                int progresspercent = (int)((float)channelsActioned / (float)NodeList.Count * 100);
                 // As in GetFoxtelChannels, children are read by position: 0 is the order number, 1
                 // the description and 2 the code used as the database name.
-                XmlNode ChannelOrder = FoxtelChannels.ChildNodes[0];
-                XmlNode ChannelCode = FoxtelChannels.ChildNodes[2];
-                XmlNode ChannelDesc = FoxtelChannels.ChildNodes[1];
-                XmlNode ChannelUse = FoxtelChannels.ChildNodes[4];
-                Utils.WriteLog("Progress:  " + progresspercentent + "% - channel code: " + ChannelCode.InnerText +
+                XmlNode ChannelOrder = FoxtelChannelNode.ChildNodes[0];
+                XmlNode ChannelCode = FoxtelChannelNode.ChildNodes[2];
+                XmlNode ChannelDesc = FoxtelChannelNode.ChildNodes[1];
+                XmlNode ChannelUse = FoxtelChannelNode.ChildNodes[4];
+                Utils.WriteLog("Progress:  " + progresspercent + "% - channel code: " + ChannelCode.InnerText +
                     " - channel description: " + ChannelDesc.InnerText);
-                OnStatus(ChannelDesc.InnerText, progresspercentent);
+                OnStatus(ChannelDesc.InnerText, progresspercent);
 
                 if (Convert.ToBoolean(ChannelUse.InnerText))
                 {
@@ -679,8 +679,8 @@ namespace OzTiVoGrabber
                     {
                         // now assign channel to card
                         Dictionary<string, TvLibrary.Interfaces.CardType> cardMapping = new Dictionary<string, TvLibrary.Interfaces.CardType>();
-                        IList<TvDatabase.Card> cards2 = layer.ListAllEnabledCardsOrderedByPriority();
-                        foreach (TvDatabase.Card card in cards2)
+                        IList<TvDatabase.Card> cards = layer.ListAllEnabledCardsOrderedByPriority();
+                        foreach (TvDatabase.Card card in cards)
                         {
                             // The card type is asked of the running TV server through
                             // RemoteControl for each card, and only cards whose type name contains

@@ -132,26 +132,26 @@ namespace OzTiVoGrabber
         public static System.Reflection.Assembly currentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
             Assembly MyAssembly;
-            string temp = "";
-            Assembly ExecutingAssemblies = Assembly.GetExecutingAssembly();
-            AssemblyName[] AssemblyReferences = ExecutingAssemblies.GetReferencedAssemblies();
+            string assemblyPath = "";
+            Assembly ExecutingAssembly = Assembly.GetExecutingAssembly();
+            AssemblyName[] AssemblyReferences = ExecutingAssembly.GetReferencedAssemblies();
             foreach (AssemblyName asmName in AssemblyReferences)
             {
                 // Compare to check which version of DLL is required by our application
                 if (asmName.FullName.Substring(0, asmName.FullName.IndexOf(",")) == args.Name.Substring(0, args.Name.IndexOf(",")))
                 {
-                    temp = Directory.GetCurrentDirectory();
-                    if (!temp.EndsWith(@"\"))
-                        temp += @"\";
+                    assemblyPath = Directory.GetCurrentDirectory();
+                    if (!assemblyPath.EndsWith(@"\"))
+                        assemblyPath += @"\";
                     // Finding the exact path of the version of DLL
-                    temp = temp + args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
+                    assemblyPath = assemblyPath + args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
                     break;
                 }
             }
-            // If nothing matched, temp is still empty: this handler cannot resolve the name.
-            if (temp == "")
+            // If nothing matched, assemblyPath is still empty: this handler cannot resolve the name.
+            if (assemblyPath == "")
                 return null;
-            MyAssembly = Assembly.LoadFrom(temp);
+            MyAssembly = Assembly.LoadFrom(assemblyPath);
             return MyAssembly;
         }
 

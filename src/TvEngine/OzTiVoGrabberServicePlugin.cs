@@ -239,9 +239,9 @@ namespace TvEngine
             bool UseIEProxy = iEProxy;
             string TVGuideFileName = Properties.Settings.Default.TVGuideFileName;            
             string LogFileName = Properties.Settings.Default.LogFileName;
-            string mediaPortalDataDirectory = "tvguide.xml";
+            string MPFilename = "tvguide.xml";
             // Built but never passed on; CreateTVGuide receives TVGuideFileName instead.
-            mediaPortalDataDirectory = (Directory.GetCurrentDirectory() + "\\" + mediaPortalDataDirectory);
+            MPFilename = (Directory.GetCurrentDirectory() + "\\" + MPFilename);
             
             // Download and build must finish before processTVGuide, which reads the guide file
             // they produce.
