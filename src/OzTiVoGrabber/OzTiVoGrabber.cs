@@ -156,7 +156,7 @@ namespace OzTiVoGrabber
                 // Convert.ToBoolean accepts only "True" or "False" (case-insensitive, surrounding
                 // spaces allowed); any other text throws, and CreateTVGuide then reports it as a
                 // channel list error.
-                if (Convert.ToBoolean(uselist.InnerText.ToString()))
+                if (Convert.ToBoolean(uselist.InnerText))
                 {
                     // The fields are joined back into the comma-separated text format so one
                     // parser validates both sources. A comma inside any element therefore makes
@@ -194,7 +194,7 @@ namespace OzTiVoGrabber
                 // The float division avoids integer truncation, e.g. 3 of 8 channels gives 37; the
                 // last channel reports 100. The percentage is raised before that channel's
                 // download starts.
-                int progresspercent = (int)((float)foxtelChannelsActioned / (float)foxtelChannels.Count * 100);
+                int progresspercent = (int)((float)foxtelChannelsActioned / foxtelChannels.Count * 100);
                 Utils.WriteLog("Progress:  " + progresspercent);
                 OnStatus(foxtelChannel.Title, progresspercent);
 
@@ -296,7 +296,7 @@ namespace OzTiVoGrabber
                 // value here throws, which is caught below and logged as a failed download.
                 if (ozTiVoUserName.Length > 0 && ozTiVoPassword.Length > 0)
                 {
-                    getRequest.Credentials = new NetworkCredential(@ozTiVoUserName, @ozTiVoPassword);
+                    getRequest.Credentials = new NetworkCredential(ozTiVoUserName, ozTiVoPassword);
                 }
                 // GetProxy returns the request URI itself when no proxy applies, so the Contains
                 // check below is true only when a real proxy is configured.
@@ -543,8 +543,6 @@ namespace OzTiVoGrabber
 
             Utils.WriteLog("Updating external EPG data");
 
-            int ExternalChannelNo = global::OzTiVoGrabber.Properties.Settings.Default.ExternalChannelNo;
-
             XmlDocument doc = new XmlDocument();
             doc.Load("plugins\\FoxtelChannels.xml");
             XmlNodeList NodeList = doc.GetElementsByTagName("FoxtelChannel");
@@ -556,7 +554,7 @@ namespace OzTiVoGrabber
                 channelsActioned++;
                 // This counts every listed channel, including disabled ones, so progress reaches
                 // 100 on the last node whether or not it is enabled.
-                int progresspercent = (int)((float)channelsActioned / (float)NodeList.Count * 100);
+                int progresspercent = (int)((float)channelsActioned / NodeList.Count * 100);
                 // As in GetFoxtelChannels, children are read by position: 0 is the order number, 1
                 // the description and 2 the code used as the database name.
                 XmlNode ChannelOrder = FoxtelChannelNode.ChildNodes[0];

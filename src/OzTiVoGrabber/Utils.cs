@@ -88,8 +88,7 @@ namespace OzTiVoGrabber
         }
         private static string getCPUArchitecture()
         {
-            string var = Environment.ExpandEnvironmentVariables("%PROCESSOR_ARCHITECTURE%");
-            return var;
+            return Environment.ExpandEnvironmentVariables("%PROCESSOR_ARCHITECTURE%");
         }
         public static bool validateFoxtelChannelXMLFile()
         {
@@ -131,7 +130,6 @@ namespace OzTiVoGrabber
         /// </summary>
         public static System.Reflection.Assembly currentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            Assembly MyAssembly;
             string assemblyPath = "";
             Assembly ExecutingAssembly = Assembly.GetExecutingAssembly();
             AssemblyName[] AssemblyReferences = ExecutingAssembly.GetReferencedAssemblies();
@@ -151,8 +149,7 @@ namespace OzTiVoGrabber
             // If nothing matched, assemblyPath is still empty: this handler cannot resolve the name.
             if (assemblyPath == "")
                 return null;
-            MyAssembly = Assembly.LoadFrom(assemblyPath);
-            return MyAssembly;
+            return Assembly.LoadFrom(assemblyPath);
         }
 
         /// <summary>

@@ -236,7 +236,6 @@ namespace TvEngine
             oztivograbber.Status += new OzTiVoGrabber.OzTiVoGrabber.StatusEventHandler(ozTiVoGrabber_Status);
             string FoxtelChannelFileName = Properties.Settings.Default.FoxtelChannelFileName;
             string BaseUri = Properties.Settings.Default.BaseUri;
-            bool UseIEProxy = iEProxy;
             string TVGuideFileName = Properties.Settings.Default.TVGuideFileName;            
             string LogFileName = Properties.Settings.Default.LogFileName;
             string MPFilename = "tvguide.xml";
@@ -246,7 +245,7 @@ namespace TvEngine
             // Download and build must finish before processTVGuide, which reads the guide file
             // they produce.
             if (buildTVGuide)
-            oztivograbber.CreateTVGuide(FoxtelChannelFileName, BaseUri, ozTiVoUserName, ozTiVoPassWord, UseIEProxy, TVGuideFileName, forceDownload, Convert.ToInt32(daystoGrabOnSchedule), LogFileName, plaintextPassword, proxyServer, proxyUserName, proxyPassWord, Convert.ToInt32(proxyPort));
+            oztivograbber.CreateTVGuide(FoxtelChannelFileName, BaseUri, ozTiVoUserName, ozTiVoPassWord, iEProxy, TVGuideFileName, forceDownload, daystoGrabOnSchedule, LogFileName, plaintextPassword, proxyServer, proxyUserName, proxyPassWord, proxyPort);
             
             // assignToCardIndex is the settings page's index into its list of enabled analog
             // cards; processTVGuide takes the IdCard of that card.

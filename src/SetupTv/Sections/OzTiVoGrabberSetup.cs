@@ -1651,7 +1651,6 @@ namespace SetupTv.Sections
             }
 
 
-            bool niceLevelEnabled = true;
 
 
 
@@ -1711,7 +1710,7 @@ namespace SetupTv.Sections
         void ozTiVoGrabber_Status(object sender, OzTiVoGrabber.OzTiVoGrabber.StatusEventArgs e)
         {
             Application.DoEvents();
-            ozTiVoGrabberWorker.ReportProgress(e.PercentComplete, e.Status.ToString());
+            ozTiVoGrabberWorker.ReportProgress(e.PercentComplete, e.Status);
         }
 
         /// <summary>
@@ -1747,8 +1746,8 @@ namespace SetupTv.Sections
             bool importTVGuide = OnPageThread(() => checkBoxImportTVGuide.Checked);
             bool assignToAllCards = OnPageThread(() => checkBoxAssignToAllCards.Checked);
             bool assignToCard = OnPageThread(() => checkBoxAssignToCard.Checked);
-            int videoSourceIndex = Convert.ToInt32(OnPageThread(() => comboBoxVideoSource.SelectedIndex));
-            int audioSourceIndex = Convert.ToInt32(OnPageThread(() => comboBoxAudioSource.SelectedIndex));
+            int videoSourceIndex = OnPageThread(() => comboBoxVideoSource.SelectedIndex);
+            int audioSourceIndex = OnPageThread(() => comboBoxAudioSource.SelectedIndex);
 
             MPFilename = System.IO.Directory.GetCurrentDirectory() + "\\" + MPFilename;
 
