@@ -520,7 +520,7 @@ namespace OzTiVoGrabber
             }
         }
         #endregion ProgressBar updates
-        #endregion private
+        #endregion public
 
         #region "TvDaemon processing"
         internal void processTVGuide(bool deleteExistingChannels, bool clearExistingEPG, bool addMissingChannels,
